@@ -1,0 +1,4 @@
+// Stand-in for the game's UnityEngine assembly.
+namespace UnityEngine;
+
+public struct Rect { }
