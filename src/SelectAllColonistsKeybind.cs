@@ -101,13 +101,13 @@ namespace SelectAllColonistsKeybind
 
         public override void DoSettingsWindowContents(Rect inRect)
         {
-            Listing_Standard listing_Standard = new Listing_Standard();
-            listing_Standard.Begin(inRect);
-            listing_Standard.CheckboxLabeled("Select colonists", ref settings.selectColonists);
-            listing_Standard.CheckboxLabeled("Select slaves", ref settings.selectSlaves);
-            listing_Standard.CheckboxLabeled("Select ghouls", ref settings.selectGhouls);
-            listing_Standard.CheckboxLabeled("Select mechs", ref settings.selectMechs);
-            listing_Standard.End();
+            Listing_Standard listing = new Listing_Standard();
+            listing.Begin(inRect);
+            listing.CheckboxLabeled("Select colonists", ref settings.selectColonists);
+            listing.CheckboxLabeled("Select slaves", ref settings.selectSlaves);
+            listing.CheckboxLabeled("Select ghouls", ref settings.selectGhouls);
+            listing.CheckboxLabeled("Select mechs", ref settings.selectMechs);
+            listing.End();
         }
     }
 
