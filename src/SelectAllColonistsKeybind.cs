@@ -34,25 +34,25 @@ namespace SelectAllColonistsKeybind
                 // Clearing first makes the key replace the selection rather than add to it; if no
                 // pawn qualifies, the selection ends up empty.
                 Find.Selector.ClearSelection();
-                foreach (Pawn item in currentMap.mapPawns.SpawnedPawnsInFaction(Faction.OfPlayer))
+                foreach (Pawn pawn in currentMap.mapPawns.SpawnedPawnsInFaction(Faction.OfPlayer))
                 {
                     // The else-if chain selects each pawn at most once, and a pawn whose category
                     // is switched off is still tested against the later categories.
-                    if (item.IsFreeNonSlaveColonist && SelectAllColonistsMod.settings.selectColonists)
+                    if (pawn.IsFreeNonSlaveColonist && SelectAllColonistsMod.settings.selectColonists)
                     {
-                        Find.Selector.Select(item);
+                        Find.Selector.Select(pawn);
                     }
-                    else if (item.IsSlaveOfColony && SelectAllColonistsMod.settings.selectSlaves)
+                    else if (pawn.IsSlaveOfColony && SelectAllColonistsMod.settings.selectSlaves)
                     {
-                        Find.Selector.Select(item);
+                        Find.Selector.Select(pawn);
                     }
-                    else if (item.IsGhoul && SelectAllColonistsMod.settings.selectGhouls)
+                    else if (pawn.IsGhoul && SelectAllColonistsMod.settings.selectGhouls)
                     {
-                        Find.Selector.Select(item);
+                        Find.Selector.Select(pawn);
                     }
-                    else if (item.RaceProps.IsMechanoid && SelectAllColonistsMod.settings.selectMechs)
+                    else if (pawn.RaceProps.IsMechanoid && SelectAllColonistsMod.settings.selectMechs)
                     {
-                        Find.Selector.Select(item);
+                        Find.Selector.Select(pawn);
                     }
                 }
             }
